@@ -44,14 +44,16 @@ namespace LinePrint
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // The text is written to CurPageInfo before validation. The dialog still closes with
-            // OK afterwards, because btnOK carries DialogResult.OK.
+            // The text is written to CurPageInfo before validation. btnOK carries no DialogResult,
+            // so the dialog closes with OK only when the content passes, and stays open otherwise.
             CurPageInfo.Content = txtContent.Text;
             string msg = CurPageInfo.Validate();
             // Validate returns "合理" when the content passes. Any other string is a message for the
             // user.
             if (msg != "合理")
                 MessageBox.Show(msg);
+            else
+                this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>
@@ -113,9 +115,8 @@ namespace LinePrint
             // at the caret.
             txtContent.Text = txtContent.Text + "\r\n";
             txtContent.Focus();
-            // Places the caret just past the appended break. For example, "AB" becomes "AB\r\n"
-            // and the caret goes to 2 + 2 = 4, the end of the text.
-            txtContent.Select(txtContent.Text.Trim().Length + 2, 0);
+            // Places the caret just past the appended break, at the end of the text.
+            txtContent.Select(txtContent.Text.Length, 0);
         }
 
         protected override void Dispose(bool disposing)
@@ -173,7 +174,6 @@ namespace LinePrint
             // 
             // btnOK
             // 
-            this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.Location = new Point(163, 125);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new Size(81, 30);
