@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using LinePrint;
 using LinePrint.Data;
 using Xunit;
 
