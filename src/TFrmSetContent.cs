@@ -44,14 +44,19 @@ namespace LinePrint
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // The text is written to CurPageInfo before validation. btnOK carries no DialogResult,
-            // so the dialog closes with OK only when the content passes, and stays open otherwise.
+            // The text is written to CurPageInfo for validation, and the old content is put back
+            // when it fails. btnOK carries no DialogResult, so the dialog closes with OK only when
+            // the content passes, and stays open otherwise.
+            string content = CurPageInfo.Content;
             CurPageInfo.Content = txtContent.Text;
             string msg = CurPageInfo.Validate();
             // Validate returns "合理" when the content passes. Any other string is a message for the
             // user.
             if (msg != "合理")
+            {
+                CurPageInfo.Content = content;
                 MessageBox.Show(msg);
+            }
             else
                 this.DialogResult = DialogResult.OK;
         }

@@ -171,6 +171,7 @@ namespace LinePrint.Tests
                     delegate { stillOpen = frm.Visible; });
                 Assert.True(stillOpen);
                 Assert.Equal(DialogResult.Cancel, result);
+                Assert.Equal("A", frm.CurPageInfo.Content);
             }
         }
 
